@@ -77,14 +77,6 @@ public static class AlertLightStateMarshaller
 	}
 }
 
-public enum RipPerformanceEmulationType
-{
-	NotApplicable = 0,
-	Simulation = 1,
-	Normal = 2,
-	LargeFile = 3,
-}
-
 public static class RipPerformanceEmulationTypeMarshaller
 {
 	public static int SizeOf(RipPerformanceEmulationType value)
@@ -214,21 +206,6 @@ public static class TpColorSettingsPaperSimulationMarshaller
 	}
 }
 
-/// <summary>
-/// Values travel as ints; keep existing numbers fixed and add new ones only at the end.
-/// </summary>
-public enum SystemStateMainState
-{
-	Undefined = 0,
-	NotPresent = 1,
-	Off = 2,
-	Stopped = 3,
-	Stopping = 4,
-	Starting = 5,
-	Machine_Down = 6,
-	Running = 7,
-}
-
 public static class SystemStateMainStateMarshaller
 {
 	public static int SizeOf(SystemStateMainState value)
@@ -317,13 +294,6 @@ public static class SystemStateStateReasonMarshaller
 	{
 		return (SystemStateStateReason) data.ReadInt32();
 	}
-}
-
-public enum SystemModeSystemModeType
-{
-	Manual = 0,
-	Production = 1,
-	ProductionRest = 2,
 }
 
 public static class SystemModeSystemModeTypeMarshaller
@@ -482,13 +452,6 @@ public static class SentryRejectReasonMarshaller
 	{
 		return (SentryRejectReason) data.ReadInt32();
 	}
-}
-
-public enum MediaPackImportMediaPackImportResult
-{
-	NotAttempted = 0,
-	Succeeded = 1,
-	Failed = 2,
 }
 
 public static class MediaPackImportMediaPackImportResultMarshaller
