@@ -352,7 +352,7 @@ namespace Ixvera.Proglibs.Ipc2
                     while (true)
                     {
                         TcpClient client = listener.AcceptTcpClient();
-                        Task.Run(() => Welcome(client, name, type, instance, factory, brokers));
+                        Task.Run(() => Welcome(listener, client, name, type, instance, factory, brokers));
                     }
                 }
                 catch (Exception)
@@ -365,9 +365,9 @@ namespace Ixvera.Proglibs.Ipc2
         protected void UnregisterServerImpl()
         {
             mListener?.Stop();
-            mListener = null;
             lock (mConnections)
             {
+                mListener = null;
                 foreach (ConnectionHandler connection in mConnections)
                 {
                     connection.Close();
@@ -420,7 +420,7 @@ namespace Ixvera.Proglibs.Ipc2
             handler.Close();
         }
 
-        void Welcome(TcpClient client, string name, Type type, object instance,
+        void Welcome(TcpListener listener, TcpClient client, string name, Type type, object instance,
             Func<object, int, ConnectionHandler, IStub> factory, List<string> brokers)
         {
             try
@@ -445,6 +445,11 @@ namespace Ixvera.Proglibs.Ipc2
                 handler.AddStub(factory(instance, 0, handler), type);
                 lock (mConnections)
                 {
+                    if (mListener != listener)
+                    {
+                        client.Close();
+                        return;
+                    }
                     mConnections.Add(handler);
                 }
                 handler.Start();
