@@ -13,38 +13,47 @@ namespace Flogi.Example
     {
         public static int Main(string[] args)
         {
-            if (args.Length == 1 && args[0] == "server")
+            try
             {
-                FlogConnector.RegisterServer(DispatchProxy.Create<IFlog, Printer>());
-                Console.WriteLine("FLOGI server registered; it stops when its input ends.");
-                while (Console.ReadLine() != null)
+                if (args.Length == 1 && args[0] == "server")
                 {
+                    FlogConnector.RegisterServer(DispatchProxy.Create<IFlog, Printer>());
+                    Console.WriteLine("FLOGI server registered; it stops when its input ends.");
+                    while (Console.ReadLine() != null)
+                    {
+                    }
+                    FlogConnector.UnregisterServer();
+                    return 0;
                 }
-                FlogConnector.UnregisterServer();
-                return 0;
+                if (args.Length >= 1 && args.Length <= 2 && args[0] == "client")
+                {
+                    IFlog flog = FlogConnector.Connect(args.Length == 2 ? args[1] : null);
+                    flog.RegisterCallback(DispatchProxy.Create<IFlogCallback, Printer>());
+                    string line;
+                    while ((line = Console.ReadLine()) != null)
+                    {
+                        try
+                        {
+                            Call(flog, line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                        }
+                        catch (Exception e)
+                        {
+                            Console.WriteLine("error: " + (e.InnerException ?? e).Message);
+                        }
+                    }
+                    flog.UnregisterCallback();
+                    FlogConnector.Disconnect(flog);
+                    return 0;
+                }
+                Console.Error.WriteLine("usage: Example server | Example client [host]");
+                return 2;
             }
-            if (args.Length >= 1 && args.Length <= 2 && args[0] == "client")
+            catch (Exception e)
             {
-                IFlog flog = FlogConnector.Connect(args.Length == 2 ? args[1] : null);
-                flog.RegisterCallback(DispatchProxy.Create<IFlogCallback, Printer>());
-                string line;
-                while ((line = Console.ReadLine()) != null)
-                {
-                    try
-                    {
-                        Call(flog, line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-                    }
-                    catch (Exception e)
-                    {
-                        Console.WriteLine("error: " + (e.InnerException ?? e).Message);
-                    }
-                }
-                flog.UnregisterCallback();
-                FlogConnector.Disconnect(flog);
-                return 0;
+                // No server answers, the server went away, or the server's port is taken.
+                Console.Error.WriteLine("error: " + e.Message);
+                return 1;
             }
-            Console.Error.WriteLine("usage: Example server | Example client [host]");
-            return 2;
         }
 
         /// <summary>

@@ -343,7 +343,6 @@ namespace Ixvera.Proglibs.Ipc2
             Func<object, int, ConnectionHandler, IStub> factory, List<string> brokers)
         {
             var listener = new TcpListener(allowRemote ? IPAddress.Any : IPAddress.Loopback, Port);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             mListener = listener;
             new Thread(() => {

@@ -18,6 +18,7 @@ namespace Flogi.Tests
             IFlog flog;
             try
             {
+                Assert.ThrowsAny<SocketException>(() => FlogConnector.RegisterServer(server));
                 Assert.ThrowsAny<SocketException>(() => FlogConnector.Connect("127.0.0.2"));
                 flog = FlogConnector.Connect();
                 flog.LogSheetInfo("job.pdf", 1, 2, 3, 4, 5, 6, "session", "done");
@@ -42,6 +43,23 @@ namespace Flogi.Tests
             {
                 FlogConnector.UnregisterServer();
             }
+        }
+
+        [Fact]
+        public void ExampleClientWithNoServerEndsWithAnErrorLine()
+        {
+            TextWriter standardError = Console.Error;
+            var error = new StringWriter();
+            Console.SetError(error);
+            try
+            {
+                Assert.Equal(1, Flogi.Example.Program.Main(new[] { "client" }));
+            }
+            finally
+            {
+                Console.SetError(standardError);
+            }
+            Assert.StartsWith("error: ", error.ToString());
         }
 
         [Fact]
