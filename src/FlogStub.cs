@@ -3,7 +3,7 @@ using Ixvera.Proglibs.Dus;
 namespace Ixvera.IFace.Flogi
 {
     /// <summary>
-    /// Internal interface to create a stub for a <see cref="Flog"/> argument.
+    /// Internal interface to create a stub for a <see cref="IFlog"/> argument.
     /// </summary>
     internal class FlogStub : Ixvera.Proglibs.Ipc2.IStub
     {
@@ -86,28 +86,29 @@ namespace Ixvera.IFace.Flogi
                 case FunctionID.FLOG__REMOVE_REF:
                     {
                         // The amount has to be read before the request buffer is freed below.
-                        int amount1 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int amount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         // no return value, send an ack
-                        DecreaseReferenceCountLocked(amount1);
+                        DecreaseReferenceCountLocked(amount);
                         // A zero-length reply is the acknowledgement. The caller gets a reply
                         // stream even though nothing is returned.
                         replyStream = ch.Allocate(0);
                         ch.Free(data);
                     }
                     break;
-                // Sheet info arrives as the job id, six int counters, the production path and the
-                // job types, in that order. All reads finish before the request is freed.
+                // Sheet info arrives as the job file name, six int counters, the CEI session id and
+                // the CEI request status, in that order. All reads finish before the request is
+                // freed.
                 case FunctionID.FLOG_LOG_SHEET_INFO:
                     {
-                        string jobId2 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int pageCount2 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int wideSidedPageCount2 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int fogWattCount2 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int fogGrayCount2 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int woAreaIn2 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int woAreaGrayIn2 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string productionPath2 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string jobTypes2 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string jobFileName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int jobId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int sheetInJobCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int copyCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int sheetInCopyCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int ceiRequestId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string ceiSessionId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string ceiRequestStatus = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         // The request buffer is released once every argument has been decoded.
                         // From here on data must not be read. Any change that reads another field
                         // has to come before this line.
@@ -116,7 +117,7 @@ namespace Ixvera.IFace.Flogi
                         // The logging implementation runs after the request is released and before
                         // the acknowledgement is allocated. If it throws, no reply is built in
                         // this method.
-                        Instance.LogSheetInfo(jobId2, pageCount2, wideSidedPageCount2, fogWattCount2, fogGrayCount2, woAreaIn2, woAreaGrayIn2, productionPath2, jobTypes2);
+                        Instance.LogSheetInfo(jobFileName, jobId, jobCount, sheetInJobCount, copyCount, sheetInCopyCount, ceiRequestId, ceiSessionId, ceiRequestStatus);
                         // no return value, send an ack
                         int bufferSize1 = 0;
                         // An empty reply still tells the caller the call was handled.
@@ -124,50 +125,49 @@ namespace Ixvera.IFace.Flogi
                     }
                     break;
                 // The service action type and state are enums with their own marshallers. They
-                // come first, before the three strings for resource, user account and workstation
-                // name.
+                // come first, before the three strings for the test MRI, name and type.
                 case FunctionID.FLOG_LOG_SERVICE_ACTION:
                     {
-                        ServiceActionActionType type3 = ServiceActionActionTypeMarshaller.Decode(data.Reader, ch);
-                        ServiceActionActionState state3 = ServiceActionActionStateMarshaller.Decode(data.Reader, ch);
-                        string resource3 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string userAccount3 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string workstationName3 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        ServiceActionActionType action = ServiceActionActionTypeMarshaller.Decode(data.Reader, ch);
+                        ServiceActionActionState state = ServiceActionActionStateMarshaller.Decode(data.Reader, ch);
+                        string testMri = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string testName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string testType = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogServiceAction(type3, state3, resource3, userAccount3, workstationName3);
+                        Instance.LogServiceAction(action, state, testMri, testName, testType);
                         // no return value, send an ack
                         int bufferSize2 = 0;
                         replyStream = ch.Allocate(bufferSize2);
                     }
                     break;
                 // The error call has the longest mixed layout. Strings and ints alternate: six
-                // strings, then the error category int, two strings, three ints, the error process
+                // strings, then the job media info flag, two strings, three ints, the media colour
                 // string, and four trailing ints. Each read must keep its type in this sequence.
                 case FunctionID.FLOG_LOG_ERROR:
                     {
-                        string errorCode4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string reporterId4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string resourceId4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string resourceModel4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string detailLevel4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string productionMode4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string errorCode = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mri = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string type = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string errorDetails = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string dateTimeOfOccurrence = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string counter = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         // This is an int between strings. Decoding it as a string would misread
                         // every field after it.
-                        int errorCategory4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string customerType4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string jobId4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int pageNumber4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int childAction4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int parentAction4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string errorProcess4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int overruleECPFail4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int totalPages4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int emulisyrPresent4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int embeddedProfile4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobMediaInfoAvailable = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string mediaName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaType = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int mediaWidth = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int mediaHeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int mediaWeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string mediaColor = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int punchCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int tabInclusive = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int insert = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int cycleLength = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogError(errorCode4, reporterId4, resourceId4, resourceModel4, detailLevel4, productionMode4, errorCategory4, customerType4, jobId4, pageNumber4, childAction4, parentAction4, errorProcess4, overruleECPFail4, totalPages4, emulisyrPresent4, embeddedProfile4);
+                        Instance.LogError(errorCode, mri, type, errorDetails, dateTimeOfOccurrence, counter, jobMediaInfoAvailable, mediaName, mediaType, mediaWidth, mediaHeight, mediaWeight, mediaColor, punchCount, tabInclusive, insert, cycleLength);
                         // no return value, send an ack
                         int bufferSize3 = 0;
                         replyStream = ch.Allocate(bufferSize3);
@@ -176,53 +176,53 @@ namespace Ixvera.IFace.Flogi
                 // The alert light state is a single enum argument.
                 case FunctionID.FLOG_LOG_ALERT_LIGHT:
                     {
-                        AlertLightState state5 = AlertLightStateMarshaller.Decode(data.Reader, ch);
+                        AlertLightState alertLightState = AlertLightStateMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogAlertLight(state5);
+                        Instance.LogAlertLight(alertLightState);
                         // no return value, send an ack
                         int bufferSize4 = 0;
                         replyStream = ch.Allocate(bufferSize4);
                     }
                     break;
-                // A single string argument, the reason for the configuration change.
+                // A single string argument, the changes to the configuration.
                 case FunctionID.FLOG_LOG_SCALABLE_RIP_CHANGE_OF_CONFIGURATION:
                     {
-                        string reason6 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string changes = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogScalableRipChangeOfConfiguration(reason6);
+                        Instance.LogScalableRipChangeOfConfiguration(changes);
                         // no return value, send an ack
                         int bufferSize5 = 0;
                         replyStream = ch.Allocate(bufferSize5);
                     }
                     break;
-                // RIP performance mixes ints and enums with one long, the image data size, in
+                // RIP performance mixes ints and enums with one long, the job size, in
                 // fourth position after the rip type enum. The long takes a separate marshaller
                 // from the ints.
                 case FunctionID.FLOG_LOG_RIP_PERFORMANCE:
                     {
-                        int numberOfStrips7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int imageResolution7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        RipPerformanceRipType ripType7 = RipPerformanceRipTypeMarshaller.Decode(data.Reader, ch);
-                        // The image data size is decoded as a long, not an int. The caller must
+                        int jobId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobInputId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        RipPerformanceRipType ripType = RipPerformanceRipTypeMarshaller.Decode(data.Reader, ch);
+                        // The job size is decoded as a long, not an int. The caller must
                         // send it at that width or the fields after it shift.
-                        long imageDataSize7 = Ixvera.Proglibs.Ipc2.LongMarshaller.Decode(data.Reader, ch);
-                        int dataCompressionOfBitmap7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        RipPerformanceEmulationType emulationType7 = RipPerformanceEmulationTypeMarshaller.Decode(data.Reader, ch);
-                        int bitsPerPixEmulation7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        // The emulation profile is the only string in this call. It sits between
-                        // the bits-per-pixel int and the smoothing flags.
-                        string emultationProfile7 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int overspraySmooth7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int movingMoirePatternSmooth7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int fhtCleaning7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int edgeOverprint7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int gapOverprint7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int fhtReplacement7 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        long jobSize = Ixvera.Proglibs.Ipc2.LongMarshaller.Decode(data.Reader, ch);
+                        int spoolTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        RipPerformanceEmulationType emulationType = RipPerformanceEmulationTypeMarshaller.Decode(data.Reader, ch);
+                        int pages = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        // The size is the only string in this call. It sits between the pages int
+                        // and the resolution ints.
+                        string size = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int resolutionX = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int resolutionY = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int totalTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int ripTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int perceivedRipTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int normalizedRipTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogRipPerformance(numberOfStrips7, imageResolution7, ripType7, imageDataSize7, dataCompressionOfBitmap7, emulationType7, bitsPerPixEmulation7, emultationProfile7, overspraySmooth7, movingMoirePatternSmooth7, fhtCleaning7, edgeOverprint7, gapOverprint7, fhtReplacement7);
+                        Instance.LogRipPerformance(jobId, jobInputId, ripType, jobSize, spoolTime, emulationType, pages, size, resolutionX, resolutionY, totalTime, ripTime, perceivedRipTime, normalizedRipTime);
                         // no return value, send an ack
                         int bufferSize6 = 0;
                         replyStream = ch.Allocate(bufferSize6);
@@ -232,16 +232,16 @@ namespace Ixvera.IFace.Flogi
                 // implementation.
                 case FunctionID.FLOG_LOG_VDP_DELIVERSETS_PER_RECORD:
                     {
-                        int numberOfInputStreams8 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int numberOfRecords8 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int numberOfRectoVersions8 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int deliverSetsPerContinuousFlow8 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int deliverSetsPerDuplexFlow8 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int deliverSetsPerPartialDuplexFlow8 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int deliversetsPerSimplexFlow8 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int bundleId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobInputId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int maxDeliversetsPerRecord = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int pagesPerRecord = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int minPagesPerRecord = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int maxPagesPerRecord = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int copies = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogVdpDeliversetsPerRecord(numberOfInputStreams8, numberOfRecords8, numberOfRectoVersions8, deliverSetsPerContinuousFlow8, deliverSetsPerDuplexFlow8, deliverSetsPerPartialDuplexFlow8, deliversetsPerSimplexFlow8);
+                        Instance.LogVdpDeliversetsPerRecord(bundleId, jobInputId, maxDeliversetsPerRecord, pagesPerRecord, minPagesPerRecord, maxPagesPerRecord, copies);
                         // no return value, send an ack
                         int bufferSize7 = 0;
                         replyStream = ch.Allocate(bufferSize7);
@@ -251,20 +251,20 @@ namespace Ixvera.IFace.Flogi
                 // LogJobScheduler parameters.
                 case FunctionID.FLOG_LOG_JOB_SCHEDULER:
                     {
-                        int totalNumberOfJobs9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int maxNumberOfConcurrentJobs9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int waitedFiles9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int parserQueueWidth9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int parserQueueLength9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int fuseQueueWidth9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int fuseQueueLength9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int fuseOutputWidth9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int releaseQueueWidth9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int releaseQueueLength9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int outputSpoolerQueueLength9 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int bundleId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobInputId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int calculatedTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int realTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int nrOfImages = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int nrOfPlexitySwitches = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int nrOfSizeSwitches = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int nrOfColorSwitches = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int nrOfTemperatureSwitches = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int nrOfPrcSpdSwitches = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogJobScheduler(totalNumberOfJobs9, maxNumberOfConcurrentJobs9, waitedFiles9, parserQueueWidth9, parserQueueLength9, fuseQueueWidth9, fuseQueueLength9, fuseOutputWidth9, releaseQueueWidth9, releaseQueueLength9, outputSpoolerQueueLength9);
+                        Instance.LogJobScheduler(jobId, bundleId, jobInputId, calculatedTime, realTime, nrOfImages, nrOfPlexitySwitches, nrOfSizeSwitches, nrOfColorSwitches, nrOfTemperatureSwitches, nrOfPrcSpdSwitches);
                         // no return value, send an ack
                         int bufferSize8 = 0;
                         replyStream = ch.Allocate(bufferSize8);
@@ -274,97 +274,97 @@ namespace Ixvera.IFace.Flogi
                 // the RIP performance emulation type and uses a different marshaller.
                 case FunctionID.FLOG_LOG_TP_PERFORMANCE:
                     {
-                        int numberOfStrips10 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int imageResolution10 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        TpPerformanceTpEmulationType tpEmulationType10 = TpPerformanceTpEmulationTypeMarshaller.Decode(data.Reader, ch);
-                        int bitsPerPixEmulation10 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string emultationProfile10 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int enhanceEx10 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int onSheetGapFill10 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int ultraHairline10 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobInputId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        TpPerformanceTpEmulationType emulationType = TpPerformanceTpEmulationTypeMarshaller.Decode(data.Reader, ch);
+                        int pages = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string size = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int resolutionX = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int resolutionY = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int totalTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogTpPerformance(numberOfStrips10, imageResolution10, tpEmulationType10, bitsPerPixEmulation10, emultationProfile10, enhanceEx10, onSheetGapFill10, ultraHairline10);
+                        Instance.LogTpPerformance(jobId, jobInputId, emulationType, pages, size, resolutionX, resolutionY, totalTime);
                         // no return value, send an ack
                         int bufferSize9 = 0;
                         replyStream = ch.Allocate(bufferSize9);
                     }
                     break;
-                // Two strings, five int item counts, then a resolutions string.
+                // Two strings, four viewport and screen size ints, a printer count, then a language
+                // string.
                 case FunctionID.FLOG_LOG_RUI_CONNECTION:
                     {
-                        string actor11 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string target11 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int nrOfBoundItems11 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nrOfActiveItems11 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nrOfQueuedItems11 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nrOfLockedItems11 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nrOfCompletedItems11 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string resolutions11 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string agent = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string platform = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int viewportWidth = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int viewportHeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int screenWidth = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int screenHeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int nrOfConnectedPrinters = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string language = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogRuiConnection(actor11, target11, nrOfBoundItems11, nrOfActiveItems11, nrOfQueuedItems11, nrOfLockedItems11, nrOfCompletedItems11, resolutions11);
+                        Instance.LogRuiConnection(agent, platform, viewportWidth, viewportHeight, screenWidth, screenHeight, nrOfConnectedPrinters, language);
                         // no return value, send an ack
                         int bufferSize10 = 0;
                         replyStream = ch.Allocate(bufferSize10);
                     }
                     break;
-                // A single job id string.
+                // A single host string.
                 case FunctionID.FLOG_LOG_RUI_FORWARD_JOB:
                     {
-                        string jobId12 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string host = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogRuiForwardJob(jobId12);
+                        Instance.LogRuiForwardJob(host);
                         // no return value, send an ack
                         int bufferSize11 = 0;
                         replyStream = ch.Allocate(bufferSize11);
                     }
                     break;
-                // The job id string comes first, then the duplex and recto ints, then four
-                // strings.
+                // The advanced flag string comes first, then the printer id and copy count ints,
+                // then four strings.
                 case FunctionID.FLOG_LOG_RUI_SUBMIT_JOB:
                     {
-                        string jobId13 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int duplex13 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int recto13 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string panelReaderId13 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string media13 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string pmpId13 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string noObjFlag13 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string isAdvanced = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int printerId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int nofCopies = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string queueName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string jobName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string awfName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string generateTicket = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogRuiSubmitJob(jobId13, duplex13, recto13, panelReaderId13, media13, pmpId13, noObjFlag13);
+                        Instance.LogRuiSubmitJob(isAdvanced, printerId, nofCopies, queueName, jobName, awfName, generateTicket);
                         // no return value, send an ack
                         int bufferSize12 = 0;
                         replyStream = ch.Allocate(bufferSize12);
                     }
                     break;
-                // The item count int, the grouping method string, the always-new-job int and the
-                // job id string.
+                // The file count int, the file name string, the printer id int and the queue name
+                // string.
                 case FunctionID.FLOG_LOG_RUI_DRAG_AND_DROP:
                     {
-                        int nrOfSelectedItems14 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string groupingMethod14 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int alwaysNewJob14 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string jobId14 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int numberOfFiles = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string fileName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int printerId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string queueName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogRuiDragAndDrop(nrOfSelectedItems14, groupingMethod14, alwaysNewJob14, jobId14);
+                        Instance.LogRuiDragAndDrop(numberOfFiles, fileName, printerId, queueName);
                         // no return value, send an ack
                         int bufferSize13 = 0;
                         replyStream = ch.Allocate(bufferSize13);
                     }
                     break;
-                // Two strings: the file name and the submitted job ids. The ids arrive as one
-                // string, not as a list.
+                // Two strings: the creator name and the error flag.
                 case FunctionID.FLOG_LOG_PPML_JOB_CREATOR:
                     {
-                        string serviceDataPpmlFileName15 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string submittedJobIds15 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string creatorName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string hasError = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogPpmlJobCreator(serviceDataPpmlFileName15, submittedJobIds15);
+                        Instance.LogPpmlJobCreator(creatorName, hasError);
                         // no return value, send an ack
                         int bufferSize14 = 0;
                         replyStream = ch.Allocate(bufferSize14);
@@ -376,78 +376,78 @@ namespace Ixvera.IFace.Flogi
                 // match the sender exactly.
                 case FunctionID.FLOG_LOG_DP_COLOR_SETTINGS:
                     {
-                        int onlyOneRgbOi16 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int onlyOneColOi16 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int duplex16 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string panelReaderId16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int nrOfColors16 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string pdlSim16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string paperSim16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string sepSim16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string splitProfileRgbOi16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int jobRipId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobReceptionId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobInputId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string jobName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int pageNumber = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string mediaFamily = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaPrintMode = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string outputProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string simulationProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         // The paper simulation enum is specific to this call's settings type. It
                         // is a different type from the paper simulation enum decoded in the other
                         // colour settings case.
-                        DpColorSettingsPaperSimulation paperSimulation16 = DpColorSettingsPaperSimulationMarshaller.Decode(data.Reader, ch);
-                        string groundColorSubstitution16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        DpColorSettingsPaperSimulation paperSimulation = DpColorSettingsPaperSimulationMarshaller.Decode(data.Reader, ch);
+                        string deviceRgbInputProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         // The rendering intent and overrule-intent pair is decoded twice, first
-                        // for RGB here and again for CMYK below, each after its split profile
+                        // for RGB here and again for CMYK below, each after its input profile
                         // string.
-                        Ixvera.IFace.Printqualitysettings.RenderingIntent rgbIntent16 = Ixvera.IFace.Printqualitysettings.RenderingIntentMarshaller.Decode(data.Reader, ch);
-                        Ixvera.IFace.Printqualitysettings.OverruleEmbeddedProfileIntent overruleIntentRgb16 = Ixvera.IFace.Printqualitysettings.OverruleEmbeddedProfileIntentMarshaller.Decode(data.Reader, ch);
-                        string splitProfileCmykOi16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        Ixvera.IFace.Printqualitysettings.RenderingIntent cmykIntent16 = Ixvera.IFace.Printqualitysettings.RenderingIntentMarshaller.Decode(data.Reader, ch);
-                        Ixvera.IFace.Printqualitysettings.OverruleEmbeddedProfileIntent overruleIntentCmyk16 = Ixvera.IFace.Printqualitysettings.OverruleEmbeddedProfileIntentMarshaller.Decode(data.Reader, ch);
-                        string splitProfileGrayscaleOi16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string splitProfileMonochromeOi16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpGrayscale16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpGrayscaleCorrectionMode16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpRgb16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpRgbCorrectionMode16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        Ixvera.IFace.Printqualitysettings.ForceBlackOverprint forceBlackOverprinting16 = Ixvera.IFace.Printqualitysettings.ForceBlackOverprintMarshaller.Decode(data.Reader, ch);
-                        string highDensityBlack16 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        Ixvera.IFace.Printqualitysettings.ImageMoireReduction imageMoireReduction16 = Ixvera.IFace.Printqualitysettings.ImageMoireReductionMarshaller.Decode(data.Reader, ch);
-                        Ixvera.IFace.Printqualitysettings.BlackpointCompensation blackpointCompensation16 = Ixvera.IFace.Printqualitysettings.BlackpointCompensationMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.RenderingIntent deviceRgbRenderIntent = Ixvera.IFace.Printqualitysettings.RenderingIntentMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.OverruleEmbeddedProfileIntent overruleRgbProfile = Ixvera.IFace.Printqualitysettings.OverruleEmbeddedProfileIntentMarshaller.Decode(data.Reader, ch);
+                        string deviceCmykInputProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.RenderingIntent deviceCmykRenderIntent = Ixvera.IFace.Printqualitysettings.RenderingIntentMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.OverruleEmbeddedProfileIntent overruleCmykProfile = Ixvera.IFace.Printqualitysettings.OverruleEmbeddedProfileIntentMarshaller.Decode(data.Reader, ch);
+                        string spotColorMatching = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string blackAndWhite = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string blackPreservation = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string cmykSaturationIntentIccCompliant = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string pdfOverprintSimulation = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string pdfxOutputIntent = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.ForceBlackOverprint forceBlackOverprint = Ixvera.IFace.Printqualitysettings.ForceBlackOverprintMarshaller.Decode(data.Reader, ch);
+                        string imageSmoothing = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.ImageMoireReduction imageMoireReduction = Ixvera.IFace.Printqualitysettings.ImageMoireReductionMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.BlackpointCompensation blackPointCompensation = Ixvera.IFace.Printqualitysettings.BlackpointCompensationMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogDpColorSettings(onlyOneRgbOi16, onlyOneColOi16, duplex16, panelReaderId16, nrOfColors16, pdlSim16, paperSim16, sepSim16, splitProfileRgbOi16, paperSimulation16, groundColorSubstitution16, rgbIntent16, overruleIntentRgb16, splitProfileCmykOi16, cmykIntent16, overruleIntentCmyk16, splitProfileGrayscaleOi16, splitProfileMonochromeOi16, ecpGrayscale16, ecpGrayscaleCorrectionMode16, ecpRgb16, ecpRgbCorrectionMode16, forceBlackOverprinting16, highDensityBlack16, imageMoireReduction16, blackpointCompensation16);
+                        Instance.LogDpColorSettings(jobRipId, jobReceptionId, jobInputId, jobName, pageNumber, mediaFamily, mediaPrintMode, outputProfile, simulationProfile, paperSimulation, deviceRgbInputProfile, deviceRgbRenderIntent, overruleRgbProfile, deviceCmykInputProfile, deviceCmykRenderIntent, overruleCmykProfile, spotColorMatching, blackAndWhite, blackPreservation, cmykSaturationIntentIccCompliant, pdfOverprintSimulation, pdfxOutputIntent, forceBlackOverprint, imageSmoothing, imageMoireReduction, blackPointCompensation);
                         // no return value, send an ack
                         int bufferSize15 = 0;
                         replyStream = ch.Allocate(bufferSize15);
                     }
                     break;
-                // The second colour settings layout. It adds media and media colour strings, has
+                // The second colour settings layout. It adds a setup name string, has
                 // one rendering intent, and has no overrule intents or moire setting. It cannot
                 // share decoding with the previous case.
                 case FunctionID.FLOG_LOG_TP_COLOR_SETTINGS:
                     {
-                        int onlyOneRgbOi17 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int onlyOneColOi17 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int duplex17 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string panelReaderId17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string media17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int nrOfColors17 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string pdlSim17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string paperSim17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string sepSim17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpRgb17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int jobRipId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobReceptionId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobInputId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string jobName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string setupName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int pageNumber = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string mediaFamily = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaPrintMode = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string outputProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string simulationProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         // This paper simulation enum belongs to this call's settings type and
                         // needs its own marshaller.
-                        TpColorSettingsPaperSimulation paperSimulation17 = TpColorSettingsPaperSimulationMarshaller.Decode(data.Reader, ch);
-                        string groundColorSubstitution17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string mediaColor17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        Ixvera.IFace.Printqualitysettings.RenderingIntent rgbIntent17 = Ixvera.IFace.Printqualitysettings.RenderingIntentMarshaller.Decode(data.Reader, ch);
-                        string imageAdjustments17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string workFlowImageAdjustmentModeRgbOi17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string workFlowImageAdjustmentModeCmykOi17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpCmyk17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpCorrectionModeCmyk17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpCorrectionModeRgb17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        Ixvera.IFace.Printqualitysettings.BlackpointCompensation blackpointCompensation17 = Ixvera.IFace.Printqualitysettings.BlackpointCompensationMarshaller.Decode(data.Reader, ch);
-                        string highDensityBlack17 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        TpColorSettingsPaperSimulation paperSimulation = TpColorSettingsPaperSimulationMarshaller.Decode(data.Reader, ch);
+                        string defaultRgbInputProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string defaultCmykInputProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.RenderingIntent defaultRenderIntent = Ixvera.IFace.Printqualitysettings.RenderingIntentMarshaller.Decode(data.Reader, ch);
+                        string blackAndWhite = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string ignoreTonerTransferCurve = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string ignoreEmbeddedOutputProfile = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string blackPreservation = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string pdfAllToBlack = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string pdfOverprintSimulation = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        Ixvera.IFace.Printqualitysettings.BlackpointCompensation blackPointCompensation = Ixvera.IFace.Printqualitysettings.BlackpointCompensationMarshaller.Decode(data.Reader, ch);
+                        string micrMode = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogTpColorSettings(onlyOneRgbOi17, onlyOneColOi17, duplex17, panelReaderId17, media17, nrOfColors17, pdlSim17, paperSim17, sepSim17, ecpRgb17, paperSimulation17, groundColorSubstitution17, mediaColor17, rgbIntent17, imageAdjustments17, workFlowImageAdjustmentModeRgbOi17, workFlowImageAdjustmentModeCmykOi17, ecpCmyk17, ecpCorrectionModeCmyk17, ecpCorrectionModeRgb17, blackpointCompensation17, highDensityBlack17);
+                        Instance.LogTpColorSettings(jobRipId, jobReceptionId, jobInputId, jobName, setupName, pageNumber, mediaFamily, mediaPrintMode, outputProfile, simulationProfile, paperSimulation, defaultRgbInputProfile, defaultCmykInputProfile, defaultRenderIntent, blackAndWhite, ignoreTonerTransferCurve, ignoreEmbeddedOutputProfile, blackPreservation, pdfAllToBlack, pdfOverprintSimulation, blackPointCompensation, micrMode);
                         // no return value, send an ack
                         int bufferSize16 = 0;
                         replyStream = ch.Allocate(bufferSize16);
@@ -456,69 +456,69 @@ namespace Ixvera.IFace.Flogi
                 // A single int flag.
                 case FunctionID.FLOG_LOG_JMF_ENABLED:
                     {
-                        int enabled18 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int enabled = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogJmfEnabled(enabled18);
+                        Instance.LogJmfEnabled(enabled);
                         // no return value, send an ack
                         int bufferSize17 = 0;
                         replyStream = ch.Allocate(bufferSize17);
                     }
                     break;
-                // The job id followed by the mandatory and optional key strings.
+                // The sender id followed by the agent name and version strings.
                 case FunctionID.FLOG_LOG_JMF_SUBMIT_JOB:
                     {
-                        string jobId19 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string mandatoryKeys19 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string optionalKeys19 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string senderId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string agentName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string agentVersion = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogJmfSubmitJob(jobId19, mandatoryKeys19, optionalKeys19);
+                        Instance.LogJmfSubmitJob(senderId, agentName, agentVersion);
                         // no return value, send an ack
                         int bufferSize18 = 0;
                         replyStream = ch.Allocate(bufferSize18);
                     }
                     break;
-                // Four device description strings.
+                // Four strings: the sender id, the agent name and version, and the JMF version.
                 case FunctionID.FLOG_LOG_JMF_KNOWN_DEVICES:
                     {
-                        string communicationChannelName20 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string famillyName20 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string vendorName20 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string friendlyName20 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string senderId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string agentName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string agentVersion = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string jmfVersion = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogJmfKnownDevices(communicationChannelName20, famillyName20, vendorName20, friendlyName20);
+                        Instance.LogJmfKnownDevices(senderId, agentName, agentVersion, jmfVersion);
                         // no return value, send an ack
                         int bufferSize19 = 0;
                         replyStream = ch.Allocate(bufferSize19);
                     }
                     break;
                 // Eighteen string values, all decoded as strings even where the names suggest
-                // numbers or angles. They are passed on unchanged in this order.
+                // numbers. They are passed on unchanged in this order.
                 case FunctionID.FLOG_LOG_MEDIA_COLOR_CALIBRATION:
                     {
-                        string colorEngineVersion21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string calibrationFileCmyk21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string calibrationFileRgb21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string productionPolicyCmyk21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string productionPolicyRgb21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string linearizationFileCmyk21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string blackPointCompensation21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string calibrationFileGray21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string linearizationFileRgb21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string blackPointCompensationRgb21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpCmykGradation21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string ecpGrayscaleGradation21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string maxBlackCmyk21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string maxBlackGrayscale21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string maxHighDensityBlackRgb21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string registrationColorLabColorCmyk21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string maxIncidentAngleCmyk21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string maxIncidentAngleRgb21 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaFamily = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaPrintMode = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string frontMeasurementsStripe1 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string frontMeasurementsStripe2 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string frontMeasurementsStripe3 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string frontMeasurementsStripe4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string backMeasurementsStripe1 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string backMeasurementsStripe2 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string backMeasurementsStripe3 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string backMeasurementsStripe4 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string frontDtwCyan = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string frontDtwMagenta = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string frontDtwYellow = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string frontDtwBlack = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string backDtwCyan = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string backDtwMagenta = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string backDtwYellow = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string backDtwBlack = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogMediaColorCalibration(colorEngineVersion21, calibrationFileCmyk21, calibrationFileRgb21, productionPolicyCmyk21, productionPolicyRgb21, linearizationFileCmyk21, blackPointCompensation21, calibrationFileGray21, linearizationFileRgb21, blackPointCompensationRgb21, ecpCmykGradation21, ecpGrayscaleGradation21, maxBlackCmyk21, maxBlackGrayscale21, maxHighDensityBlackRgb21, registrationColorLabColorCmyk21, maxIncidentAngleCmyk21, maxIncidentAngleRgb21);
+                        Instance.LogMediaColorCalibration(mediaFamily, mediaPrintMode, frontMeasurementsStripe1, frontMeasurementsStripe2, frontMeasurementsStripe3, frontMeasurementsStripe4, backMeasurementsStripe1, backMeasurementsStripe2, backMeasurementsStripe3, backMeasurementsStripe4, frontDtwCyan, frontDtwMagenta, frontDtwYellow, frontDtwBlack, backDtwCyan, backDtwMagenta, backDtwYellow, backDtwBlack);
                         // no return value, send an ack
                         int bufferSize20 = 0;
                         replyStream = ch.Allocate(bufferSize20);
@@ -527,11 +527,11 @@ namespace Ixvera.IFace.Flogi
                 // Two enums: the main state, then the reason.
                 case FunctionID.FLOG_LOG_SYSTEM_STATE:
                     {
-                        SystemStateMainState mainState22 = SystemStateMainStateMarshaller.Decode(data.Reader, ch);
-                        SystemStateStateReason reason22 = SystemStateStateReasonMarshaller.Decode(data.Reader, ch);
+                        SystemStateMainState systemState = SystemStateMainStateMarshaller.Decode(data.Reader, ch);
+                        SystemStateStateReason systemReason = SystemStateStateReasonMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogSystemState(mainState22, reason22);
+                        Instance.LogSystemState(systemState, systemReason);
                         // no return value, send an ack
                         int bufferSize21 = 0;
                         replyStream = ch.Allocate(bufferSize21);
@@ -540,10 +540,10 @@ namespace Ixvera.IFace.Flogi
                 // A single system mode enum.
                 case FunctionID.FLOG_LOG_SYSTEM_MODE:
                     {
-                        SystemModeSystemModeType systemMode23 = SystemModeSystemModeTypeMarshaller.Decode(data.Reader, ch);
+                        SystemModeSystemModeType systemMode = SystemModeSystemModeTypeMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogSystemMode(systemMode23);
+                        Instance.LogSystemMode(systemMode);
                         // no return value, send an ack
                         int bufferSize22 = 0;
                         replyStream = ch.Allocate(bufferSize22);
@@ -552,38 +552,39 @@ namespace Ixvera.IFace.Flogi
                 // The counter id enum followed by its int value.
                 case FunctionID.FLOG_LOG_COUNTER_INFO:
                     {
-                        CounterInfoBillingCounterId counterId24 = CounterInfoBillingCounterIdMarshaller.Decode(data.Reader, ch);
-                        int value24 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        CounterInfoBillingCounterId counterId = CounterInfoBillingCounterIdMarshaller.Decode(data.Reader, ch);
+                        int counterIdValue = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogCounterInfo(counterId24, value24);
+                        Instance.LogCounterInfo(counterId, counterIdValue);
                         // no return value, send an ack
                         int bufferSize23 = 0;
                         replyStream = ch.Allocate(bufferSize23);
                     }
                     break;
-                // Job progress starts with the duplex and n-up ints, then the job state enum,
-                // before the job id and name strings. The remaining fields are counters, the media
-                // string, state ints and impression counts.
+                // Job progress starts with the job id and submission time ints, then the job state
+                // enum, before the media name and type strings. The remaining fields are the media
+                // size and weight ints, the media colour string, finishing ints and the sheet
+                // count.
                 case FunctionID.FLOG_LOG_JOB_PROGRESS:
                     {
-                        int duplex25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nup25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        JobProgressJobState jobState25 = JobProgressJobStateMarshaller.Decode(data.Reader, ch);
-                        string jobId25 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string jobName25 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int nrOfPages25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nrOfCopies25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nrOfCompletedCopies25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string media25 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int jobStateType25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int jobStateReason25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int jobStateTransition25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nrOfImpressions25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int nrOfCompletedImpressions25 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int jobId = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int submissionTime = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        JobProgressJobState jobState = JobProgressJobStateMarshaller.Decode(data.Reader, ch);
+                        string mediaName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaType = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int mediaWidth = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int mediaHeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int mediaWeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string mediaColor = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int punchCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int tabInclusive = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int insert = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int cycleLength = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int sheetCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogJobProgress(duplex25, nup25, jobState25, jobId25, jobName25, nrOfPages25, nrOfCopies25, nrOfCompletedCopies25, media25, jobStateType25, jobStateReason25, jobStateTransition25, nrOfImpressions25, nrOfCompletedImpressions25);
+                        Instance.LogJobProgress(jobId, submissionTime, jobState, mediaName, mediaType, mediaWidth, mediaHeight, mediaWeight, mediaColor, punchCount, tabInclusive, insert, cycleLength, sheetCount);
                         // no return value, send an ack
                         int bufferSize24 = 0;
                         replyStream = ch.Allocate(bufferSize24);
@@ -593,74 +594,75 @@ namespace Ixvera.IFace.Flogi
                 // fixed order, ending with four int values.
                 case FunctionID.FLOG_LOG_SENTRY_REJECT:
                     {
-                        SentryRejectReason rejectReason26 = SentryRejectReasonMarshaller.Decode(data.Reader, ch);
-                        string actor26 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string device26 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int sentryResult26 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int deltaE26 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int deltaL26 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string media26 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int pagenumber26 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int numberOfTries26 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int sentryStatus26 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int ignoREJECT26 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        SentryRejectReason rejectReason = SentryRejectReasonMarshaller.Decode(data.Reader, ch);
+                        string mediaName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaType = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int mediaWidth = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int mediaHeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int mediaWeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string mediaColor = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int punchCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int tabInclusive = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int insert = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int cycleLength = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogSentryReject(rejectReason26, actor26, device26, sentryResult26, deltaE26, deltaL26, media26, pagenumber26, numberOfTries26, sentryStatus26, ignoREJECT26);
+                        Instance.LogSentryReject(rejectReason, mediaName, mediaType, mediaWidth, mediaHeight, mediaWeight, mediaColor, punchCount, tabInclusive, insert, cycleLength);
                         // no return value, send an ack
                         int bufferSize25 = 0;
                         replyStream = ch.Allocate(bufferSize25);
                     }
                     break;
-                // The pack name string, the import result enum, then the template name string.
+                // The media family name string, the import result enum, then the result details
+                // string.
                 case FunctionID.FLOG_LOG_MEDIA_PACK_IMPORT:
                     {
-                        string packName27 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        MediaPackImportMediaPackImportResult result27 = MediaPackImportMediaPackImportResultMarshaller.Decode(data.Reader, ch);
-                        string templateName27 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaFamilyName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        MediaPackImportMediaPackImportResult result = MediaPackImportMediaPackImportResultMarshaller.Decode(data.Reader, ch);
+                        string resultDetails = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogMediaPackImport(packName27, result27, templateName27);
+                        Instance.LogMediaPackImport(mediaFamilyName, result, resultDetails);
                         // no return value, send an ack
                         int bufferSize26 = 0;
                         replyStream = ch.Allocate(bufferSize26);
                     }
                     break;
-                // Three strings, three ints, a client name string, four ints and three trailing
+                // Three strings, three ints, a media colour string, four ints and three trailing
                 // strings.
                 case FunctionID.FLOG_LOG_MEDIA_PARAMETER_EDIT:
                     {
-                        string creatorIdMedia28 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string mediaIdMedia28 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string mediaName28 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int aivEthernet28 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int aivPrinter28 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int aivStandalone28 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string clientName28 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        int value28 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int ethernetGlVersion28 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int mediaTypeVersion28 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int ecnVersion28 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        string ripType28 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string printMode28 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string parameterName28 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string originalMediaId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaType = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int mediaWidth = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int mediaHeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int mediaWeight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string mediaColor = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        int punchCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int tabInclusive = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int insert = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int cycleLength = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        string parameter = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string oldValue = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string newValue = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogMediaParameterEdit(creatorIdMedia28, mediaIdMedia28, mediaName28, aivEthernet28, aivPrinter28, aivStandalone28, clientName28, value28, ethernetGlVersion28, mediaTypeVersion28, ecnVersion28, ripType28, printMode28, parameterName28);
+                        Instance.LogMediaParameterEdit(originalMediaId, mediaName, mediaType, mediaWidth, mediaHeight, mediaWeight, mediaColor, punchCount, tabInclusive, insert, cycleLength, parameter, oldValue, newValue);
                         // no return value, send an ack
                         int bufferSize27 = 0;
                         replyStream = ch.Allocate(bufferSize27);
                     }
                     break;
-                // Two ints: the value and the calibration run type. The next case decodes the same
+                // Two ints: the start and end times in seconds. The next case decodes the same
                 // two fields but calls a different logging method.
                 case FunctionID.FLOG_LOG_ENGINE_CALIBRATION:
                     {
-                        int value29 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int typeOfCalibrationRun29 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int startDatetimeInSeconds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int endDatetimeInSeconds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogEngineCalibration(value29, typeOfCalibrationRun29);
+                        Instance.LogEngineCalibration(startDatetimeInSeconds, endDatetimeInSeconds);
                         // no return value, send an ack
                         int bufferSize28 = 0;
                         replyStream = ch.Allocate(bufferSize28);
@@ -669,28 +671,28 @@ namespace Ixvera.IFace.Flogi
                 // Same layout as engine calibration. Only the target method differs.
                 case FunctionID.FLOG_LOG_MEDIA_FAMILY_CALIBRATION:
                     {
-                        int value30 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
-                        int typeOfCalibrationRun30 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int startDatetimeInSeconds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
+                        int endDatetimeInSeconds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogMediaFamilyCalibration(value30, typeOfCalibrationRun30);
+                        Instance.LogMediaFamilyCalibration(startDatetimeInSeconds, endDatetimeInSeconds);
                         // no return value, send an ack
                         int bufferSize29 = 0;
                         replyStream = ch.Allocate(bufferSize29);
                     }
                     break;
-                // Five strings. The value is a string here, unlike the int value in media
-                // parameter edit.
+                // Five strings: the media family, MPM and parameter names, then the old and new
+                // values.
                 case FunctionID.FLOG_LOG_MPM_PARAMETER_EDIT:
                     {
-                        string creatorIdMedia31 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string mpmName31 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string mpmType31 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string parameterName31 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string value31 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaFamilyName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mpmName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string parameter = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string oldValue = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string newValue = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogMpmParameterEdit(creatorIdMedia31, mpmName31, mpmType31, parameterName31, value31);
+                        Instance.LogMpmParameterEdit(mediaFamilyName, mpmName, parameter, oldValue, newValue);
                         // no return value, send an ack
                         int bufferSize30 = 0;
                         replyStream = ch.Allocate(bufferSize30);
@@ -699,25 +701,25 @@ namespace Ixvera.IFace.Flogi
                 // Four strings.
                 case FunctionID.FLOG_LOG_TUNABLE_RANGE_EDIT:
                     {
-                        string creatorIdMedia32 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string mpmName32 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string id32 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
-                        string value32 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string mediaFamilyName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string parameter = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string oldRange = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string newRange = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogTunableRangeEdit(creatorIdMedia32, mpmName32, id32, value32);
+                        Instance.LogTunableRangeEdit(mediaFamilyName, parameter, oldRange, newRange);
                         // no return value, send an ack
                         int bufferSize31 = 0;
                         replyStream = ch.Allocate(bufferSize31);
                     }
                     break;
-                // A single string naming the target RIP software.
+                // A single string, the RIP vendor id.
                 case FunctionID.FLOG_LOG_RIP_VENDOR_ID:
                     {
-                        string targetRipSoftware33 = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
+                        string ripVendorId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
                         ch.Free(data);
 
-                        Instance.LogRipVendorId(targetRipSoftware33);
+                        Instance.LogRipVendorId(ripVendorId);
                         // no return value, send an ack
                         int bufferSize32 = 0;
                         replyStream = ch.Allocate(bufferSize32);
@@ -729,10 +731,10 @@ namespace Ixvera.IFace.Flogi
                     {
                         // The decode uses mBrokers, which is the reason the stub keeps the brokers
                         // after construction.
-                        IFlogCallback callback34 = FlogCallbackMarshaller.Decode(data.Reader, ch, mBrokers);
+                        IFlogCallback callback = FlogCallbackMarshaller.Decode(data.Reader, ch, mBrokers);
                         ch.Free(data);
 
-                        Instance.RegisterCallback(callback34);
+                        Instance.RegisterCallback(callback);
                         // no return value, send an ack
                         int bufferSize33 = 0;
                         replyStream = ch.Allocate(bufferSize33);
