@@ -6,7 +6,7 @@ using Ixvera.IFace.Printqualitysettings;
 namespace Ixvera.IFace.Flogi
 {
 	/// <summary>
-	/// Server-side stub for one registered IFlogCallback. Each incoming message is decoded field by
+	/// Client-side stub for one registered IFlogCallback. Each incoming message is decoded field by
 	/// field, the matching handler method is called with the values, and an empty reply buffer is
 	/// returned.
 	/// </summary>
@@ -74,8 +74,8 @@ namespace Ixvera.IFace.Flogi
 			// wrote, in the same order and with the same types. One skipped, swapped or mis-sized
 			// field shifts every later read in that message.
 			int functionId = IntMarshaller.Decode(data.Reader, ch);
-			FunctionID smid = (FunctionID)functionId;
-			switch (smid)
+			FunctionID fid = (FunctionID)functionId;
+			switch (fid)
 			{
 				case FunctionID.FLOGCALLBACK__REMOVE_REF:
 				{

@@ -793,7 +793,7 @@ namespace Ixvera.IFace.Flogi
         /// </summary>
         private void DecreaseReferenceCountLocked(int amount)
         {
-            mConnection.DecreaseStubReferenceCount((Ixvera.Proglibs.Ipc2.IStub)this, amount, typeof(IFlog));
+            mConnection.DecreaseStubReferenceCount(this, amount, typeof(IFlog));
         }
 
         private readonly byte mModuleId;
