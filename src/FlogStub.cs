@@ -95,9 +95,9 @@ namespace Ixvera.IFace.Flogi
                         ch.Free(data);
                     }
                     break;
-                // Sheet info arrives as the job file name, six int counters, the CEI session id and
-                // the CEI request status, in that order. All reads finish before the request is
-                // freed.
+                // Sheet info arrives as the job file name, six ints (ids and counts), the CEI
+                // session id and the CEI request status, in that order. All reads finish before the
+                // request is freed.
                 case FunctionID.FLOG_LOG_SHEET_INFO:
                     {
                         string jobFileName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data.Reader, ch);
